@@ -1,0 +1,101 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+/// <summary>
+/// Runs FloorBuilder through the example's scene, as the program joins it. The stand-in's scene is
+/// one for the whole process, so these tests stay in one class and run one after another.
+/// </summary>
+public class FloorBuilderTests
+{
+    [Fact]
+    public void startBuildsAFloor()
+    {
+        StringWriter log = new StringWriter();
+        Console.SetError(log);
+        UnityEngine.Random.InitState(1);
+        FloorBuilder builder = Program.loadScene();
+        assertFloor(builder, log.ToString());
+    }
+
+    [Fact]
+    public void rebuildReplacesTheFloor()
+    {
+        UnityEngine.Random.InitState(2);
+        FloorBuilder builder = Program.loadScene();
+        List<UnityEngine.Object> earlier = new List<UnityEngine.Object> { GameObject.Find("hallParent") };
+        earlier.AddRange(builder.rooms);
+        earlier.AddRange(builder.floor.Cast<FloorTile>().Where(tile => tile != null));
+
+        StringWriter log = new StringWriter();
+        Console.SetError(log);
+        builder.rebuild();
+
+        Assert.All(earlier, old => Assert.True(old == null));
+        assertFloor(builder, log.ToString());
+    }
+
+    static void assertFloor(FloorBuilder builder, string log)
+    {
+        Assert.Equal(new[] { 90, 90 }, new[] { builder.floor.GetLength(0), builder.floor.GetLength(1) });
+        Assert.Null(GameObject.Find("destroyer"));
+        GameObject hallParent = GameObject.Find("hallParent");
+        HashSet<FloorTile> roomTiles = new HashSet<FloorTile>();
+        for (int i = 0; i < 5; i++)
+        {
+            List<int> links = Enumerable.Range(0, FloorBuilder.graphWidth).Select(j => builder.graph[i, j]).TakeWhile(room => room >= 0).ToList();
+            Assert.InRange(links.Count, 1, 4);
+            Assert.All(links, other => Assert.Contains(i, Enumerable.Range(0, FloorBuilder.graphWidth).Select(j => builder.graph[other, j])));
+            Assert.Contains($"{i}: {string.Join(" ", Enumerable.Range(0, FloorBuilder.graphWidth).Select(j => builder.graph[i, j]))} ", log);
+
+            Room room = builder.rooms[i];
+            Assert.Same(GameObject.Find("room" + i), room.gameObject);
+            Assert.InRange(room.sizeX, 5, 9);
+            Assert.InRange(room.sizeY, 5, 9);
+            HashSet<FloorTile> entrances = new HashSet<FloorTile>();
+            for (int j = 0; j < room.sizeY; j++)
+            {
+                for (int k = 0; k < room.sizeX; k++)
+                {
+                    FloorTile tile = room.floor[j, k];
+                    bool row = j == 0 || j == room.sizeY - 1;
+                    bool column = k == 0 || k == room.sizeX - 1;
+                    Assert.True(roomTiles.Add(tile));
+                    Assert.True(tile.keeping && tile.roomNumber == i);
+                    Assert.Equal(row || column, tile.edge);
+                    Assert.Same(tile.hallTile ? hallParent.transform : room.transform, tile.transform.parent);
+                    if (tile.entranceTile)
+                    {
+                        Assert.True(row != column);
+                        entrances.Add(tile);
+                    }
+                }
+            }
+            Assert.Equal(links.Count, entrances.Count);
+            Assert.True(entrances.SetEquals(room.entranceTiles.Take(links.Count)));
+        }
+
+        List<FloorTile> kept = builder.floor.Cast<FloorTile>().Where(tile => tile != null).ToList();
+        Assert.All(builder.floor.Cast<FloorTile>(), tile => Assert.Equal(tile.keeping, tile != null));
+        Assert.Contains(kept, tile => tile.hallTile);
+        Assert.All(kept.Where(tile => !roomTiles.Contains(tile)), tile => Assert.True(tile.hallTile && tile.transform.parent == hallParent.transform));
+
+        HashSet<FloorTile> reached = new HashSet<FloorTile> { builder.rooms[0].floor[0, 0] };
+        Queue<FloorTile> next = new Queue<FloorTile>(reached);
+        while (next.Count > 0)
+        {
+            FloorTile tile = next.Dequeue();
+            foreach ((int y, int x) in new[] { (tile.y + 1, tile.x), (tile.y - 1, tile.x), (tile.y, tile.x + 1), (tile.y, tile.x - 1) })
+            {
+                if (y >= 0 && y < 90 && x >= 0 && x < 90 && builder.floor[y, x] != null && reached.Add(builder.floor[y, x]))
+                {
+                    next.Enqueue(builder.floor[y, x]);
+                }
+            }
+        }
+        Assert.All(builder.rooms, room => Assert.Contains(room.floor[0, 0], reached));
+    }
+}
