@@ -586,8 +586,12 @@ public class FloorBuilder : MonoBehaviour
     void decideEntranceTiles(Room room, int curr)
     {
         // Picks one side: 1 is the bottom row, 2 the right column, 3 the top row, 4 the left
-        // column of room.floor.
+        // column of room.floor. A side with no free spot left is drawn again.
         int wall = UnityEngine.Random.Range(1, 5);
+        while (!hasFreeSpot(room, wall))
+        {
+            wall = UnityEngine.Random.Range(1, 5);
+        }
         print("this is the fucking wall" + wall);
         if (wall == 1)
         {
@@ -595,7 +599,8 @@ public class FloorBuilder : MonoBehaviour
             while (!passed)
             {
                 // Corners are left out, so the entrance is picked from index 1 to size - 2; with
-                // the smallest size, 5, that is 1 to 3.
+                // the smallest size, 5, that is 1 to 3, so a side can fill up before a room's
+                // four links are placed.
                 int random = UnityEngine.Random.Range(1, room.sizeX - 1);
                 if (room.floor[0, random].entranceTile != true)
                 {
@@ -649,6 +654,24 @@ public class FloorBuilder : MonoBehaviour
                 }
             }
         }
+    }
+
+    /// <summary>
+    /// Whether the given side of the room, corners left out, still has a tile that is not an
+    /// entrance; sides are numbered as in decideEntranceTiles.
+    /// </summary>
+    bool hasFreeSpot(Room room, int wall)
+    {
+        int length = (wall == 1 || wall == 3) ? room.sizeX : room.sizeY;
+        for (int i = 1; i < length - 1; i++)
+        {
+            FloorTile tile = wall == 1 ? room.floor[0, i] : wall == 2 ? room.floor[i, room.sizeX - 1] : wall == 3 ? room.floor[room.sizeY - 1, i] : room.floor[i, 0];
+            if (tile.entranceTile != true)
+            {
+                return true;
+            }
+        }
+        return false;
     }
 
     /// <summary>

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Threading.Tasks;
 using UnityEngine;
 using Xunit;
 
@@ -36,6 +37,18 @@ public class FloorBuilderTests
 
         Assert.All(earlier, old => Assert.True(old == null));
         assertFloor(builder, log.ToString());
+    }
+
+    [Fact]
+    public void startEndsWhenADrawnSideIsFull()
+    {
+        StringWriter log = new StringWriter();
+        Console.SetError(log);
+        // On this seed a room's links draw one side more often than it has spots.
+        UnityEngine.Random.InitState(8);
+        Task<FloorBuilder> start = Task.Run(Program.loadScene);
+        Assert.True(start.Wait(TimeSpan.FromSeconds(10)));
+        assertFloor(start.Result, log.ToString());
     }
 
     static void assertFloor(FloorBuilder builder, string log)
