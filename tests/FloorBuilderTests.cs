@@ -40,15 +40,15 @@ public class FloorBuilderTests
     }
 
     [Fact]
-    public void startEndsWhenADrawnSideIsFull()
+    public async Task startEndsWhenADrawnSideIsFull()
     {
         StringWriter log = new StringWriter();
         Console.SetError(log);
         // On this seed a room's links draw one side more often than it has spots.
         UnityEngine.Random.InitState(8);
         Task<FloorBuilder> start = Task.Run(Program.loadScene);
-        Assert.True(start.Wait(TimeSpan.FromSeconds(10)));
-        assertFloor(start.Result, log.ToString());
+        Assert.Same(start, await Task.WhenAny(start, Task.Delay(TimeSpan.FromSeconds(10))));
+        assertFloor(await start, log.ToString());
     }
 
     static void assertFloor(FloorBuilder builder, string log)

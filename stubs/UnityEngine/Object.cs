@@ -67,7 +67,7 @@ namespace UnityEngine
 
         public override bool Equals(object other)
         {
-            return other is Object o && this == o;
+            return ReferenceEquals(this, other);
         }
 
         public override int GetHashCode()
