@@ -57,12 +57,13 @@ public class FloorBuilderTests
         Assert.Null(GameObject.Find("destroyer"));
         GameObject hallParent = GameObject.Find("hallParent");
         HashSet<FloorTile> roomTiles = new HashSet<FloorTile>();
+        IEnumerable<int> graphRow(int room) => Enumerable.Range(0, FloorBuilder.graphWidth).Select(j => builder.graph[room, j]);
         for (int i = 0; i < 5; i++)
         {
-            List<int> links = Enumerable.Range(0, FloorBuilder.graphWidth).Select(j => builder.graph[i, j]).TakeWhile(room => room >= 0).ToList();
+            List<int> links = graphRow(i).TakeWhile(room => room >= 0).ToList();
             Assert.InRange(links.Count, 1, 4);
-            Assert.All(links, other => Assert.Contains(i, Enumerable.Range(0, FloorBuilder.graphWidth).Select(j => builder.graph[other, j])));
-            Assert.Contains($"{i}: {string.Join(" ", Enumerable.Range(0, FloorBuilder.graphWidth).Select(j => builder.graph[i, j]))} ", log);
+            Assert.All(links, other => Assert.Contains(i, graphRow(other)));
+            Assert.Contains($"{i}: {string.Join(" ", graphRow(i))} ", log);
 
             Room room = builder.rooms[i];
             Assert.Same(GameObject.Find("room" + i), room.gameObject);
