@@ -190,17 +190,18 @@ public class FloorBuilder : MonoBehaviour
         {
             bool passed = true;
             // The corner is drawn from 10 to 79; a room is at most 9 wide, so its far edge is at
-            // index 88 at most, inside the 90 tile grid.
+            // index 87 at most, and the ring around it checked below stays inside the 90 tile grid.
             int bottomLeftX = UnityEngine.Random.Range(10, sizeOfMapX -10);
             int bottomLeftY = UnityEngine.Random.Range(10, sizeOfMapY -10);
             int sizeX = UnityEngine.Random.Range(5, 10);
             int sizeY = UnityEngine.Random.Range(5, 10);
-            for(int j = 0; j < sizeY; j++)
+            for(int j = -1; j <= sizeY; j++)
             {
-                for(int k = 0; k < sizeX; k++)
+                for(int k = -1; k <= sizeX; k++)
                 {
                     // Both sizes are under 10, so this condition always holds and the overlap test
-                    // always runs.
+                    // always runs. It also covers the ring of tiles around the room, so rooms never
+                    // touch and no room stands right outside another room's entrance.
                     if((sizeX +10) < sizeOfMapX || (sizeY +10) < sizeOfMapY)
                     if (floor[bottomLeftY + j, bottomLeftX +k].GetComponent<FloorTile>().keeping == true)
                     {

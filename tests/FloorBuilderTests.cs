@@ -12,12 +12,15 @@ using Xunit;
 /// </summary>
 public class FloorBuilderTests
 {
-    [Fact]
-    public void startBuildsAFloor()
+    [Theory]
+    [InlineData(1)]
+    // On this seed a room was placed against another one, with an entrance on the shared side.
+    [InlineData(69)]
+    public void startBuildsAFloor(int seed)
     {
         StringWriter log = new StringWriter();
         Console.SetError(log);
-        UnityEngine.Random.InitState(1);
+        UnityEngine.Random.InitState(seed);
         FloorBuilder builder = Program.loadScene();
         assertFloor(builder, log.ToString());
     }
@@ -58,6 +61,9 @@ public class FloorBuilderTests
         GameObject hallParent = GameObject.Find("hallParent");
         HashSet<FloorTile> roomTiles = new HashSet<FloorTile>();
         IEnumerable<int> graphRow(int room) => Enumerable.Range(0, FloorBuilder.graphWidth).Select(j => builder.graph[room, j]);
+        IEnumerable<FloorTile> neighbours(FloorTile tile) => new[] { (tile.y + 1, tile.x), (tile.y - 1, tile.x), (tile.y, tile.x + 1), (tile.y, tile.x - 1) }
+            .Where(at => at.Item1 >= 0 && at.Item1 < 90 && at.Item2 >= 0 && at.Item2 < 90 && builder.floor[at.Item1, at.Item2] != null)
+            .Select(at => builder.floor[at.Item1, at.Item2]);
         for (int i = 0; i < 5; i++)
         {
             List<int> links = graphRow(i).TakeWhile(room => room >= 0).ToList();
@@ -92,6 +98,8 @@ public class FloorBuilderTests
             Assert.True(entrances.SetEquals(room.entranceTiles.Take(links.Count)));
         }
 
+        Assert.All(roomTiles, tile => Assert.DoesNotContain(neighbours(tile), near => roomTiles.Contains(near) && near.roomNumber != tile.roomNumber));
+
         List<FloorTile> kept = builder.floor.Cast<FloorTile>().Where(tile => tile != null).ToList();
         Assert.All(builder.floor.Cast<FloorTile>(), tile => Assert.Equal(tile.keeping, tile != null));
         Assert.Contains(kept, tile => tile.hallTile);
@@ -101,13 +109,9 @@ public class FloorBuilderTests
         Queue<FloorTile> next = new Queue<FloorTile>(reached);
         while (next.Count > 0)
         {
-            FloorTile tile = next.Dequeue();
-            foreach ((int y, int x) in new[] { (tile.y + 1, tile.x), (tile.y - 1, tile.x), (tile.y, tile.x + 1), (tile.y, tile.x - 1) })
+            foreach (FloorTile near in neighbours(next.Dequeue()).Where(reached.Add))
             {
-                if (y >= 0 && y < 90 && x >= 0 && x < 90 && builder.floor[y, x] != null && reached.Add(builder.floor[y, x]))
-                {
-                    next.Enqueue(builder.floor[y, x]);
-                }
+                next.Enqueue(near);
             }
         }
         Assert.All(builder.rooms, room => Assert.Contains(room.floor[0, 0], reached));
