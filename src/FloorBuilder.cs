@@ -164,7 +164,6 @@ public class FloorBuilder : MonoBehaviour
             for (int j = 0; j < sizeOfMapX; j++)
             {
 
-                float m = j * 0.3f;
                 Vector3 newPos = new Vector3(xPos, yPos, 0.001f);
 
                 //Instantiates a new floor tile, increments the x position everytime through the loop to make it so the floors are just lined up with eachother with no over lap
@@ -230,8 +229,7 @@ public class FloorBuilder : MonoBehaviour
             if (passed)
             {
                 Vector3 newPos2 = new Vector3(bottomLeftX, bottomLeftY, 0.001f);
-                Room newRoomParent = new Room();
-                newRoomParent = Instantiate(roomHolder, newPos2, Quaternion.identity);
+                Room newRoomParent = Instantiate(roomHolder, newPos2, Quaternion.identity);
                 newRoomParent.name = "room" + i;
                 newRoomParent.sizeX = sizeX;
                 newRoomParent.sizeY = sizeY;
@@ -381,7 +379,6 @@ public class FloorBuilder : MonoBehaviour
     //add connections makes two connections between two random rooms and tracks the number of connections between all rooms with the numOfConnectionstracker. 
     void addConnections(int[,] graph, int room)
     {
-        int index = 0;
         int connections = countConnections(graph, room);
 
         // Starting at 999 makes the loop below run at least once; a room that already has four
@@ -497,9 +494,6 @@ public class FloorBuilder : MonoBehaviour
         //index can also be used to know which of the numbers are not -1 internally, could be used later.
         int index = 0;
 
-        //temp variable to store number of connections.
-        int temp = graph[room, 0];
-
         //itterates through the graph row, and keeps going if the column being looked at has a connection or a removed connection.
         for (int i = 0; i < graphWidth; i++)
         {
@@ -565,7 +559,6 @@ public class FloorBuilder : MonoBehaviour
     void runDecideEntranceTiles(Room room)
     {
         bool running = true;
-        int itterator = 0;
         int index = 0;
         // Stops at the first -1 or -2, so the row must end in a negative value; with eleven
         // columns and at most four links it always does.
@@ -578,7 +571,6 @@ public class FloorBuilder : MonoBehaviour
                 else
                 {
                     decideEntranceTiles(room, index);
-                    itterator++;
                     index++;
                 }
         }
