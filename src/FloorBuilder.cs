@@ -202,7 +202,7 @@ public class FloorBuilder : MonoBehaviour
                     // always runs. It also covers the ring of tiles around the room, so rooms never
                     // touch and no room stands right outside another room's entrance.
                     if((sizeX +10) < sizeOfMapX || (sizeY +10) < sizeOfMapY)
-                    if (floor[bottomLeftY + j, bottomLeftX +k].GetComponent<FloorTile>().keeping == true)
+                    if (floor[bottomLeftY + j, bottomLeftX +k].keeping == true)
                     {
                         passed = false;
                     }
@@ -214,7 +214,7 @@ public class FloorBuilder : MonoBehaviour
             {
                 for (int e = 0; e < 5; e++)
                 {
-                    if (floor[bottomLeftY - w, bottomLeftX - e].GetComponent<FloorTile>().keeping == true)
+                    if (floor[bottomLeftY - w, bottomLeftX - e].keeping == true)
                     {
                         passed = false;
                     }
@@ -240,13 +240,13 @@ public class FloorBuilder : MonoBehaviour
                 {
                     // Tiles in the left and right columns are marked as edges; the inner loop then
                     // marks the top and bottom rows.
-                    floor[bottomLeftY + j, bottomLeftX].GetComponent<FloorTile>().edge = true;
-                    floor[bottomLeftY + j, bottomLeftX].GetComponent<FloorTile>().transform.parent= newRoomParent.transform;
-                    floor[bottomLeftY + j, bottomLeftX + sizeX -1].GetComponent<FloorTile>().edge = true;
+                    floor[bottomLeftY + j, bottomLeftX].edge = true;
+                    floor[bottomLeftY + j, bottomLeftX].transform.parent= newRoomParent.transform;
+                    floor[bottomLeftY + j, bottomLeftX + sizeX -1].edge = true;
                     for(int k =0; k < sizeX ; k++)
                     {
-                        floor[bottomLeftY + j, bottomLeftX + k].GetComponent<FloorTile>().keeping = true;
-                        floor[bottomLeftY + j, bottomLeftX + k].GetComponent<FloorTile>().roomNumber = i;
+                        floor[bottomLeftY + j, bottomLeftX + k].keeping = true;
+                        floor[bottomLeftY + j, bottomLeftX + k].roomNumber = i;
                         // The room keeps its own [row, column] view of its tiles, with [0, 0] at
                         // the bottom-left corner.
                         newRoomParent.floor[j, k] = floor[bottomLeftY + j, bottomLeftX + k];
@@ -254,7 +254,7 @@ public class FloorBuilder : MonoBehaviour
                         floor[bottomLeftY + j, bottomLeftX + k].transform.parent = newRoomParent.transform;
                         if (j == 0 || j == sizeY - 1 )
                         {
-                            floor[bottomLeftY + j, bottomLeftX + k].GetComponent<FloorTile>().edge = true;
+                            floor[bottomLeftY + j, bottomLeftX + k].edge = true;
                         }
                     }
                 }

@@ -1,5 +1,4 @@
 // A plain stand-in for the Unity engine's components, which can't be had here: only what the project calls.
-using System.Linq;
 
 namespace UnityEngine
 {
@@ -19,11 +18,6 @@ namespace UnityEngine
         }
 
         internal override bool alive => !(gameObject is null) && !gameObject.destroyed;
-
-        public T GetComponent<T>() where T : Component
-        {
-            return gameObject.components.OfType<T>().FirstOrDefault();
-        }
     }
 
     public class MonoBehaviour : Component
