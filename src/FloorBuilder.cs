@@ -23,7 +23,7 @@ public class FloorBuilder : MonoBehaviour
     public int[,] graph = new int[graphHeight, graphWidth];
     public Room[] rooms = new Room[graphHeight];
     /// <summary>
-    /// Five rows in the graph, one per room; rooms, destroyRooms and instantiate all assume this
+    /// Five rows in the graph, one per room; rooms, destroyRooms and instantiate all use this
     /// count.
     /// </summary>
     private static int graphHeight = 5;
@@ -94,7 +94,7 @@ public class FloorBuilder : MonoBehaviour
     }
     void destroyRooms()
     {
-        for(int i = 0; i < 5;i++)
+        for(int i = 0; i < graphHeight;i++)
         {
             // Finds rooms by the names given in decideRoomTiles, "room0" through "room4".
             Destroy(GameObject.Find("room" + i));
@@ -348,7 +348,7 @@ public class FloorBuilder : MonoBehaviour
     //This is just filler for th function everything meant to be done in instantiateRooms so pay no attention to this function
     void instantiate()
     {
-        for(int i = 0; i <5; i++)
+        for(int i = 0; i < graphHeight; i++)
         {
             
         }
