@@ -58,8 +58,8 @@ public class FloorBuilder : MonoBehaviour
         buildHalls(graphHeight);
         // Tiles that were never moved under a room or a hallway stay under the "destroyer" object,
         // so destroying it clears every unused tile.
-        GameObject destroyHolder = GameObject.Find("destroyer");
-        Destroy(destroyHolder);
+        GameObject destroyer = GameObject.Find("destroyer");
+        Destroy(destroyer);
     }
 
     // Update is called once per frame
@@ -89,8 +89,8 @@ public class FloorBuilder : MonoBehaviour
         printGraph();
         decideRoomTiles();
         buildHalls(graphHeight);
-        GameObject destroyHolder = GameObject.Find("destroyer");
-        Destroy(destroyHolder);
+        GameObject destroyer = GameObject.Find("destroyer");
+        Destroy(destroyer);
     }
     void destroyRooms()
     {
@@ -145,11 +145,11 @@ public class FloorBuilder : MonoBehaviour
 
     void buildMapFloor()
     {
-        Vector3 newPos1 = new Vector3(0, 0, 0.001f);
+        Vector3 destroyerPos = new Vector3(0, 0, 0.001f);
         // Every tile is parented here first; later steps move kept tiles under a room or the hall
         // parent before this holder is destroyed.
-        GameObject destroyHolder1 = Instantiate(destroyHolder, newPos1, Quaternion.identity);
-        destroyHolder1.name = "destroyer";
+        GameObject destroyer = Instantiate(destroyHolder, destroyerPos, Quaternion.identity);
+        destroyer.name = "destroyer";
 
         //Each iteration of this function instantiates a Floor object and ads it to the floor list.
         float xPos = transform.position.x;
@@ -177,7 +177,7 @@ public class FloorBuilder : MonoBehaviour
                 // its neighbours in floor.
                 floor[i, j].x = j;
                 floor[i, j].y = i;
-                floor[i, j].transform.parent = destroyHolder1.transform;
+                floor[i, j].transform.parent = destroyer.transform;
             }
             yPos = yPos + 0.3f;
 
@@ -228,8 +228,8 @@ public class FloorBuilder : MonoBehaviour
             }
             if (passed)
             {
-                Vector3 newPos2 = new Vector3(bottomLeftX, bottomLeftY, 0.001f);
-                Room newRoomParent = Instantiate(roomHolder, newPos2, Quaternion.identity);
+                Vector3 roomPos = new Vector3(bottomLeftX, bottomLeftY, 0.001f);
+                Room newRoomParent = Instantiate(roomHolder, roomPos, Quaternion.identity);
                 newRoomParent.name = "room" + i;
                 newRoomParent.sizeX = sizeX;
                 newRoomParent.sizeY = sizeY;
