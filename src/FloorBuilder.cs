@@ -706,57 +706,57 @@ public class FloorBuilder : MonoBehaviour
     /// </summary>
     public FloorTile buildHallInADirection(FloorTile start, int direction, FloorTile end, GameObject hallParent)
     {
-        int iterator2 = start.x;
-        int iterator1 = start.y;
+        int x = start.x;
+        int y = start.y;
         if (direction == 1)
         {
-            print(iterator1);
-            while (iterator1 < end.y)
+            print(y);
+            while (y < end.y)
             {
                 print("Hey this is hitting the loop");
-                iterator1++;
-                floor[iterator1, iterator2].hallTile = true;
-                floor[iterator1, iterator2].keeping = true;
-                    floor[iterator1, iterator2].transform.parent = hallParent.transform;
+                y++;
+                floor[y, x].hallTile = true;
+                floor[y, x].keeping = true;
+                    floor[y, x].transform.parent = hallParent.transform;
             }
         }
         if (direction == 2)
         {
-            print(iterator2);
-            while (iterator2 < end.x)
+            print(x);
+            while (x < end.x)
             {
                 print("Hey this is hitting the loop");
-                iterator2++;
-                floor[iterator1, iterator2].hallTile = true;
-                floor[iterator1, iterator2].keeping = true;
-                    floor[iterator1, iterator2].transform.parent = hallParent.transform;
+                x++;
+                floor[y, x].hallTile = true;
+                floor[y, x].keeping = true;
+                    floor[y, x].transform.parent = hallParent.transform;
             }
         }
         if (direction == 3)
         {
-            print(iterator1);
-            while (iterator1 > end.y)
+            print(y);
+            while (y > end.y)
             {
                 print("Hey this is hitting the loop");
-                iterator1--;
-                floor[iterator1, iterator2].hallTile = true;
-                floor[iterator1, iterator2].keeping = true;
-                    floor[iterator1, iterator2].transform.parent = hallParent.transform;
+                y--;
+                floor[y, x].hallTile = true;
+                floor[y, x].keeping = true;
+                    floor[y, x].transform.parent = hallParent.transform;
             }
         }
         if (direction == 4)
         {
-            print(iterator2);
-            while (iterator2 > end.x)
+            print(x);
+            while (x > end.x)
             {
                 print("Hey this is hitting the loop");
-                iterator2--;
-                floor[iterator1, iterator2].hallTile = true;
-                floor[iterator1, iterator2].keeping = true;
-                    floor[iterator1, iterator2].transform.parent = hallParent.transform;
+                x--;
+                floor[y, x].hallTile = true;
+                floor[y, x].keeping = true;
+                    floor[y, x].transform.parent = hallParent.transform;
             }
         }
-        return floor[iterator1, iterator2];
+        return floor[y, x];
     }
 
     /// <summary>
@@ -925,22 +925,22 @@ public class FloorBuilder : MonoBehaviour
         hallParent.name = "hallParent";
         for (int i = 0; i < numberOfRooms; i++)
         {
-            int itterator2 = 0;
+            int index = 0;
             // Walks this room's links up to the first negative slot.
-            while (rooms[i].connections[itterator2] >= 0)
+            while (rooms[i].connections[index] >= 0)
             {
                 // Each link is listed in both rooms' rows, so only the lower numbered room builds
                 // it, which stops any hallway being built twice.
-                if (rooms[i].connections[itterator2] > rooms[i].roomNumber)
+                if (rooms[i].connections[index] > rooms[i].roomNumber)
                 {
-                    Room connectingRoom = rooms[rooms[i].connections[itterator2]];
+                    Room connectingRoom = rooms[rooms[i].connections[index]];
                     buildHallFromOneEntranceToAnother(rooms[i].entranceTiles[rooms[i].entranceTileItterator], connectingRoom.entranceTiles[connectingRoom.entranceTileItterator], hallParent);
                     // Both rooms move on to their next entrance tile, so every hallway uses a
                     // separate entrance at each end.
                     rooms[i].entranceTileItterator++;
                     connectingRoom.entranceTileItterator++;
                 }
-                itterator2++;
+                index++;
             }
         }
     }
